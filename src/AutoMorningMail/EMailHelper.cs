@@ -11,6 +11,15 @@ namespace AutoMorningMail {
     /// </summary>
     public static class EMailHelper {
         /// <summary>
+        /// 送信サーバーのホスト名
+        /// </summary>
+        public static string Host { get; set; } = "smtp.mail.yahoo.com";
+        /// <summary>
+        /// 送信サーバーのポート番号
+        /// </summary>
+        public static int Port { get; set; } = 465;
+
+        /// <summary>
         /// メールを送信する
         /// </summary>
         /// <param name="senderMail">送信者メールアドレス</param>
@@ -25,7 +34,7 @@ namespace AutoMorningMail {
 
             using (SmtpClient client = new SmtpClient()) {
                 // Port 465 with true uses implicit TLS from the start rather than STARTTLS.
-                client.Connect("smtp.mail.yahoo.com", 465, true);
+                client.Connect(Host, Port, true);
                 client.Authenticate(username, password);
 
                 // 平文テキストメールの作成

@@ -188,6 +188,15 @@ namespace AutoMorningMail
         // [1]-8-3: Ccの操作
         private void chkCc_CheckedChanged(object sender, EventArgs e)
         {
+            // 送信先の表示を切り替える(送信時の宛先と同じ)
+            if (this.chkCc.Checked == true)
+            {
+                this.linkLabel1.Text = Form1.StrUsrAddr;
+            }
+            else
+            {
+                this.linkLabel1.Text = Form1.StrToAddr;
+            }
         }
     }
 }
