@@ -6,7 +6,7 @@ gcc -shared -fPIC -O2 -Wall -o stubs/kernel32/libkernel32.so stubs/kernel32/kern
 dotnet build -c Release AutoMorningMail.sln
 
 work=$(mktemp -d)
-export SMTP_USER=taro SMTP_PASS=secret SMTP_PORT=2525 SMTPS_PORT=4650
+export SMTP_USER=taro@example.org SMTP_PASS=secret SMTP_PORT=2525 SMTPS_PORT=4650
 export SMTP_MAILDIR=$work/plain SMTPS_MAILDIR=$work/tls
 /usr/bin/python3 stubs/smtp/server.py $SMTP_PORT "$SMTP_MAILDIR" $SMTP_USER $SMTP_PASS > "$work/smtp.log" 2>&1 &
 plain=$!

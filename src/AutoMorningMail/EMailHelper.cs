@@ -35,7 +35,7 @@ namespace AutoMorningMail {
             using (SmtpClient client = new SmtpClient()) {
                 // Port 465 with true uses implicit TLS from the start rather than STARTTLS.
                 client.Connect(Host, Port, true);
-                client.Authenticate(username, password);
+                client.Authenticate(string.IsNullOrEmpty(username) ? senderMail : username, password);
 
                 // 平文テキストメールの作成
                 MimeMessage mail = new MimeMessage();

@@ -158,13 +158,12 @@ namespace AutoMorningMail
                 try
                 {
                     // Passing true sends QUIT before closing. A failure here comes after the mail
-                    // was sent, yet it is still reported as an error.
+                    // was sent, so it is not reported as an error.
                     await client.DisconnectAsync(true);
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    throw new Exception(IniLiterals.Msg_Unknown_Error + Environment.NewLine
-                        + ex.Message);
+                    // 送信済みのため、再送信(二重送信)にならないよう成功として扱う
                 }
                 finally
                 {

@@ -66,7 +66,6 @@ namespace AutoMorningMail {
         public const string Msg_AuthenticationDetail = nameof(Msg_AuthenticationDetail);
         public const string Msg_Invalid_Parameter = nameof(Msg_Invalid_Parameter);
         public const string Msg_InvalidParameterDetail = nameof(Msg_InvalidParameterDetail);
-        public const string Msg_Unknown_Error = nameof(Msg_Unknown_Error);
 
         // 空文字
         public static string A() { return NoEntry; }

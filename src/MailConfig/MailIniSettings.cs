@@ -4,6 +4,7 @@ using System.Text;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
+using System.Security.Cryptography;
 using AutoMorningMail;
 
 namespace MailConfig
@@ -65,8 +66,8 @@ namespace MailConfig
             // This one buffer is reused for every string key below, and each read overwrites it.
             StringBuilder buf = new StringBuilder();
             // The capacity is passed as the size limit, so the API cuts any stored value to at
-            // most 255 characters plus the terminator.
-            buf.Capacity = 256;
+            // most 32767 characters plus the terminator. A long body is read whole.
+            buf.Capacity = 32768;
 
             // IniLiterals.bg() is the default returned for a missing key and serves as the "not
             // set" marker. A stored value equal to it is also treated as not set.
@@ -134,7 +135,7 @@ namespace MailConfig
                              iniPath);
             
             // The ID, password and address follow the same rule: the marker becomes
-            // IniLiterals.A(), and anything else is kept verbatim.
+            // IniLiterals.A(), and anything else is kept verbatim (the password once decrypted).
             GetPrivateProfileString(IniLiterals.bK(),              // 設定値取得(ユーザーID)
                              IniLiterals.bl(),
                              IniLiterals.bg(),
@@ -162,7 +163,17 @@ namespace MailConfig
             }
             else
             {
-                Form1.StrUsrPass = buf.ToString();
+                // SaveSettingsでDPAPI(現在のユーザー)により暗号化したパスワードを復号する
+                // 復号できない値(INIに手で書いた平文)はそのまま使う
+                try
+                {
+                    Form1.StrUsrPass = Encoding.UTF8.GetString(ProtectedData.Unprotect(
+                        Convert.FromBase64String(buf.ToString()), null, DataProtectionScope.CurrentUser));
+                }
+                catch (Exception ex) when (ex is FormatException || ex is CryptographicException)
+                {
+                    Form1.StrUsrPass = buf.ToString();
+                }
             }
 
             GetPrivateProfileString(IniLiterals.bK(),              // 設定値取得(ユーザーメールアドレス）
@@ -363,9 +374,11 @@ namespace MailConfig
                              Form1.StrUsrId,
                              iniPath);
 
+            // パスワードは平文で残さず、DPAPI(現在のユーザー)で暗号化してBase64で書く
             WritePrivateProfileString(IniLiterals.bK(),              // 設定値保持(ユーザーパスワード）
                              IniLiterals.bM(),
-                             Form1.StrUsrPass,
+                             Convert.ToBase64String(ProtectedData.Protect(
+                                 Encoding.UTF8.GetBytes(Form1.StrUsrPass), null, DataProtectionScope.CurrentUser)),
                              iniPath);
 
             WritePrivateProfileString(IniLiterals.bK(),              // 設定値保持(ユーザーメールアドレス）

@@ -35,9 +35,9 @@ namespace AutoMorningMail.Tests
             EMailHelper.Host = "127.0.0.1";
             EMailHelper.Port = Mailbox.Port("SMTPS");
             Mailbox.Take("SMTPS");
-            EMailHelper.Send("taro@example.org", new List<string> { "boss@example.org", "team@example.org" },
-                "朝の写真", "本日の写真です", attached,
-                Environment.GetEnvironmentVariable("SMTP_USER"), Environment.GetEnvironmentVariable("SMTP_PASS"));
+            // アカウント名を省くと送信者アドレス(SMTP_USER)で認証する
+            EMailHelper.Send(Environment.GetEnvironmentVariable("SMTP_USER"), new List<string> { "boss@example.org", "team@example.org" },
+                "朝の写真", "本日の写真です", attached, null, Environment.GetEnvironmentVariable("SMTP_PASS"));
 
             MimeMessage mail = Assert.Single(Mailbox.Take("SMTPS"));
             Assert.Equal(new[] { "boss@example.org", "team@example.org" }, mail.To.Mailboxes.Select(m => m.Address));

@@ -17,6 +17,8 @@ namespace AutoMorningMail.Tests
         public void StartLoadsTheIniAndClosingWritesEverySettingBack()
         {
             Encoding sjis = Encoding.GetEncoding(IniLiterals.O());
+            // 255文字を超える本文も切り詰めずに読み戻す
+            string message = "一行目" + IniLiterals.bQ() + new string('二', 300) + "末尾";
             Form1.TodayString = "水曜日";
             Form1.AttachedFile = AttachedType.Picture;
             Form1.CameraNo = 2;
@@ -28,11 +30,13 @@ namespace AutoMorningMail.Tests
             Form1.StrToAddr = "boss@example.org";
             Form1.StrSubject = "朝の報告";
             Form1.StrSubjectKeep = "保持した件名";
-            Form1.StrMessage = "一行目" + IniLiterals.bQ() + "二行目";
+            Form1.StrMessage = message;
             Form1.StrMessageKeep = "保持" + IniLiterals.bQ() + "本文";
             Form1.IsDayTime = true;
             Form1.EncName = sjis;
             MailIniSettings.SaveSettings(IniPath);
+            // パスワードは平文でINIに残らない
+            Assert.DoesNotContain("secret", File.ReadAllText(IniPath));
 
             // Form1の表示(Load)で読み込まれる
             Form1.StrHost = Form1.StrMessage = null;
@@ -42,7 +46,7 @@ namespace AutoMorningMail.Tests
             var form = new Form1();
             form.Show();
             Assert.Equal("mail.example.org", Form1.StrHost);
-            Assert.Equal("一行目" + IniLiterals.bQ() + "二行目", Form1.StrMessage);
+            Assert.Equal(message, Form1.StrMessage);
             Assert.Equal(AttachedType.Picture, Form1.AttachedFile);
             Assert.Same(sjis, Form1.EncName);
             Assert.True(Form1.IsDayTime);
@@ -68,10 +72,15 @@ namespace AutoMorningMail.Tests
             Assert.Equal("boss@example.org", Form1.StrToAddr);
             Assert.Equal("朝の報告", Form1.StrSubject);
             Assert.Equal("保持した件名", Form1.StrSubjectKeep);
-            Assert.Equal("一行目" + IniLiterals.bQ() + "二行目", Form1.StrMessage);
+            Assert.Equal(message, Form1.StrMessage);
             Assert.Equal("保持" + IniLiterals.bQ() + "本文", Form1.StrMessageKeep);
             Assert.True(Form1.IsDayTime);
             Assert.Same(sjis, Form1.EncName);
+
+            // INIに手で書いた平文のパスワードはそのまま読む
+            MailIniSettings.WritePrivateProfileString(IniLiterals.bK(), IniLiterals.bM(), "手で書いた", IniPath);
+            MailIniSettings.LoadSettings(IniPath);
+            Assert.Equal("手で書いた", Form1.StrUsrPass);
         }
 
         [Fact]
