@@ -54,7 +54,7 @@ namespace AutoMorningMail
             this.SendButton.TabIndex = 12;
             this.SendButton.Text = IniLiterals.Btn_Send;
             this.SendButton.UseVisualStyleBackColor = true;
-            this.SendButton.Click += new System.EventHandler(this.btnSave_Click);
+            this.SendButton.Click += new System.EventHandler(this.SendButton_Click);
             // 
             // label1
             // 

@@ -31,25 +31,25 @@ namespace AutoMorningMail
         }
 
         // [1]-8: 送信
-        private async void btnSave_Click(object sender, EventArgs e)
+        private async void SendButton_Click(object sender, EventArgs e)
         {
-            string nSubject;
+            string subjectSuffix;
             // The copy mode marks the subject so the self-addressed copy can be told apart from
             // the real report.
             if (this.chkCc.Checked == true)
             {
-                nSubject = IniLiterals.Subject_CcSuffix;
+                subjectSuffix = IniLiterals.Subject_CcSuffix;
             }
             else
             {
-                nSubject = IniLiterals.NoEntry;
+                subjectSuffix = IniLiterals.NoEntry;
             }
 
             try
             {
                 // SendMail disposes the message and closes the client itself on every path, so
                 // this handler only reports the wrapped failure text.
-                await SendMail(Form1.EncName, nSubject);
+                await SendMail(Form1.EncName, subjectSuffix);
             }
             catch (Exception ex)
             {
@@ -63,7 +63,7 @@ namespace AutoMorningMail
         }
 
         // [1]-8-1: 送信メール編集
-        private async System.Threading.Tasks.Task SendMail(System.Text.Encoding Encoding, string Subject)
+        private async System.Threading.Tasks.Task SendMail(System.Text.Encoding encoding, string subjectSuffix)
         {
             var mail = new MimeMessage();
             mail.From.Add(new MailboxAddress(IniLiterals.NoEntry, Form1.StrUsrAddr));
@@ -78,14 +78,12 @@ namespace AutoMorningMail
             }
             // The checkbox also switches the recipient, so a copy goes only to the user's own
             // address and never to the configured recipient.
-            mail.To.Add(new MailboxAddress(Encoding, IniLiterals.NoEntry, addr));
-            mail.Subject = txtMailSubject.Text + Subject;
-
-            DateTime today_t = DateTime.Now;
+            mail.To.Add(new MailboxAddress(encoding, IniLiterals.NoEntry, addr));
+            mail.Subject = txtMailSubject.Text + subjectSuffix;
 
             // The body always starts with the send date and a blank line, then the body text, then
             // each ticked condition and the memo, each on its own line.
-            string txtbody = today_t.ToString(IniLiterals.Mail_Date) + Environment.NewLine;
+            string txtbody = DateTime.Now.ToString(IniLiterals.Mail_Date) + Environment.NewLine;
             txtbody = txtbody + Environment.NewLine + txtMailBody.Text;
             if (Cond1.Checked == true)
             {
@@ -109,9 +107,9 @@ namespace AutoMorningMail
                 txtbody = txtbody + Environment.NewLine + txtMemo.Text;
             }
 
-            TextPart attach = new TextPart(TextFormat.Text);
-            attach.SetText(Encoding, txtbody);
-            mail.Body = attach;
+            TextPart bodyPart = new TextPart(TextFormat.Text);
+            bodyPart.SetText(encoding, txtbody);
+            mail.Body = bodyPart;
 
             var client = new SmtpClient();
             try
@@ -125,7 +123,7 @@ namespace AutoMorningMail
                     // Each step wraps its failure in a message that names the failed stage, and
                     // disposes the message before throwing, because the outer finally only
                     // disposes the client.
-                    DisposeMail(attach, mail);
+                    DisposeMail(bodyPart, mail);
                     throw new Exception(IniLiterals.Msg_ConnectFailure + Environment.NewLine
                         + IniLiterals.Msg_ConnectDetail + Environment.NewLine + ex.Message);
                 }
@@ -139,7 +137,7 @@ namespace AutoMorningMail
                     }
                     catch (Exception ex)
                     {
-                        DisposeMail(attach, mail);
+                        DisposeMail(bodyPart, mail);
                         throw new Exception(IniLiterals.Msg_AuthenticationFailure + Environment.NewLine
                             + IniLiterals.Msg_AuthenticationDetail + Environment.NewLine + ex.Message);
                     }
@@ -151,7 +149,7 @@ namespace AutoMorningMail
                 }
                 catch (Exception ex)
                 {
-                    DisposeMail(attach, mail);
+                    DisposeMail(bodyPart, mail);
                     throw new Exception(IniLiterals.Msg_Invalid_Parameter + Environment.NewLine
                         + IniLiterals.Msg_InvalidParameterDetail + Environment.NewLine + ex.Message);
                 }
@@ -168,7 +166,7 @@ namespace AutoMorningMail
                 finally
                 {
                     // The message is disposed here whether or not the disconnect succeeds.
-                    DisposeMail(attach, mail);
+                    DisposeMail(bodyPart, mail);
                 }
             }
             finally
@@ -178,9 +176,9 @@ namespace AutoMorningMail
         }
 
         // [1]-8-2: 送信メールの破棄
-        private void DisposeMail(TextPart attach, MimeMessage mail)
+        private void DisposeMail(TextPart bodyPart, MimeMessage mail)
         {
-            if (attach != null) attach.Dispose();
+            if (bodyPart != null) bodyPart.Dispose();
             if (mail != null) mail.Dispose();
         }
 
