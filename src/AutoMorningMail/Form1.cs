@@ -21,7 +21,7 @@ namespace AutoMorningMail
         public static string StrMessage;                        // 本文
         public static string StrMessageKeep;                    // 本文保持
         public static bool IsDayTime;                           // 時間帯
-        public static Encoding EncName = Encoding.UTF8;         // 文字コード
+        public static Encoding MailEncoding = Encoding.UTF8;    // 文字コード
 
         // INIファイルのパス
         private string iniPath;

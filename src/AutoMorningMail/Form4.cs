@@ -49,7 +49,7 @@ namespace AutoMorningMail
             {
                 // SendMail disposes the message and closes the client itself on every path, so
                 // this handler only reports the wrapped failure text.
-                await SendMail(Form1.EncName, subjectSuffix);
+                await SendMail(Form1.MailEncoding, subjectSuffix);
             }
             catch (Exception ex)
             {

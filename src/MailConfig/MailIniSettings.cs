@@ -294,22 +294,22 @@ namespace MailConfig
                              (uint)buf.Capacity,
                              iniPath);
             // A missing key or IniLiterals.bs() selects UTF-8. The other three keys map to code
-            // pages looked up by name. Unrecognised text leaves EncName unchanged.
+            // pages looked up by name. Unrecognised text leaves MailEncoding unchanged.
             if ((buf.ToString() == IniLiterals.bg()) || (buf.ToString() == IniLiterals.bs()))
             {
-                Form1.EncName = Encoding.UTF8;
+                Form1.MailEncoding = Encoding.UTF8;
             }
             else if (buf.ToString() == IniLiterals.ak())
             {
-                Form1.EncName = Encoding.GetEncoding(IniLiterals.O());
+                Form1.MailEncoding = Encoding.GetEncoding(IniLiterals.O());
             }
             else if (buf.ToString() == IniLiterals.bT())
             {
-                Form1.EncName = Encoding.GetEncoding(IniLiterals.o());
+                Form1.MailEncoding = Encoding.GetEncoding(IniLiterals.o());
             }
             else if (buf.ToString() == IniLiterals.bt())
             {
-                Form1.EncName = Encoding.GetEncoding(IniLiterals.P());
+                Form1.MailEncoding = Encoding.GetEncoding(IniLiterals.P());
             }
         }
         
@@ -439,14 +439,14 @@ namespace MailConfig
             // Encoding has no == overload, so each test compares references. The matches depend on
             // Encoding.UTF8 and Encoding.GetEncoding returning the same instances that
             // LoadSettings stored. An encoding matching none of them leaves the old key unchanged.
-            if (Form1.EncName == Encoding.UTF8)
+            if (Form1.MailEncoding == Encoding.UTF8)
             {
                 WritePrivateProfileString(IniLiterals.bN(),              // 設定値保持(文字コード）
                                  IniLiterals.bS(),
                                  IniLiterals.bs(),
                                  iniPath);
             }
-            else if (Form1.EncName == Encoding.GetEncoding(IniLiterals.O()))
+            else if (Form1.MailEncoding == Encoding.GetEncoding(IniLiterals.O()))
             {
                 // The names passed to GetEncoding here must match the ones LoadSettings uses, so
                 // that saving and loading map the same text to the same code page.
@@ -455,14 +455,14 @@ namespace MailConfig
                                  IniLiterals.ak(),
                                  iniPath);
             }
-            else if (Form1.EncName == Encoding.GetEncoding(IniLiterals.o()))
+            else if (Form1.MailEncoding == Encoding.GetEncoding(IniLiterals.o()))
             {
                 WritePrivateProfileString(IniLiterals.bN(),              // 設定値保持(文字コード）
                                  IniLiterals.bS(),
                                  IniLiterals.bT(),
                                  iniPath);
             }
-            else if (Form1.EncName == Encoding.GetEncoding(IniLiterals.P()))
+            else if (Form1.MailEncoding == Encoding.GetEncoding(IniLiterals.P()))
             {
                 WritePrivateProfileString(IniLiterals.bN(),              // 設定値保持(文字コード）
                                  IniLiterals.bS(),

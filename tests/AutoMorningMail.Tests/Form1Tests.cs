@@ -33,7 +33,7 @@ namespace AutoMorningMail.Tests
             Form1.StrMessage = message;
             Form1.StrMessageKeep = "保持" + IniLiterals.bQ() + "本文";
             Form1.IsDayTime = true;
-            Form1.EncName = sjis;
+            Form1.MailEncoding = sjis;
             MailIniSettings.SaveSettings(IniPath);
             // パスワードは平文でINIに残らない
             Assert.DoesNotContain("secret", File.ReadAllText(IniPath));
@@ -41,14 +41,14 @@ namespace AutoMorningMail.Tests
             // Form1の表示(Load)で読み込まれる
             Form1.StrHost = Form1.StrMessage = null;
             Form1.AttachedFile = AttachedType.None;
-            Form1.EncName = Encoding.UTF8;
+            Form1.MailEncoding = Encoding.UTF8;
             Form1.IsDayTime = false;
             var form = new Form1();
             form.Show();
             Assert.Equal("mail.example.org", Form1.StrHost);
             Assert.Equal(message, Form1.StrMessage);
             Assert.Equal(AttachedType.Picture, Form1.AttachedFile);
-            Assert.Same(sjis, Form1.EncName);
+            Assert.Same(sjis, Form1.MailEncoding);
             Assert.True(Form1.IsDayTime);
 
             // 閉じるとINIに書き戻される
@@ -58,7 +58,7 @@ namespace AutoMorningMail.Tests
             Form1.StrToAddr = Form1.StrSubject = Form1.StrSubjectKeep = Form1.StrMessage = Form1.StrMessageKeep = null;
             Form1.CameraNo = Form1.NPort = 0;
             Form1.AttachedFile = AttachedType.None;
-            Form1.EncName = Encoding.UTF8;
+            Form1.MailEncoding = Encoding.UTF8;
             Form1.IsDayTime = false;
             MailIniSettings.LoadSettings(IniPath);
             Assert.Equal("水曜日", Form1.TodayString);
@@ -75,7 +75,7 @@ namespace AutoMorningMail.Tests
             Assert.Equal(message, Form1.StrMessage);
             Assert.Equal("保持" + IniLiterals.bQ() + "本文", Form1.StrMessageKeep);
             Assert.True(Form1.IsDayTime);
-            Assert.Same(sjis, Form1.EncName);
+            Assert.Same(sjis, Form1.MailEncoding);
 
             // INIに手で書いた平文のパスワードはそのまま読む
             MailIniSettings.WritePrivateProfileString(IniLiterals.bK(), IniLiterals.bM(), "手で書いた", IniPath);
@@ -97,15 +97,15 @@ namespace AutoMorningMail.Tests
             foreach (var c in cases)
             {
                 Form1.AttachedFile = c.Item1;
-                Form1.EncName = c.Item2;
+                Form1.MailEncoding = c.Item2;
                 Form1.IsDayTime = false;
                 MailIniSettings.SaveSettings(IniPath);
                 Form1.AttachedFile = AttachedType.Picture == c.Item1 ? AttachedType.None : AttachedType.Picture;
-                Form1.EncName = Encoding.GetEncoding(IniLiterals.O());
+                Form1.MailEncoding = Encoding.GetEncoding(IniLiterals.O());
                 Form1.IsDayTime = true;
                 MailIniSettings.LoadSettings(IniPath);
                 Assert.Equal(c.Item1, Form1.AttachedFile);
-                Assert.Same(c.Item2, Form1.EncName);
+                Assert.Same(c.Item2, Form1.MailEncoding);
                 Assert.False(Form1.IsDayTime);
             }
         }
@@ -117,12 +117,12 @@ namespace AutoMorningMail.Tests
             Form1.NPort = Form1.CameraNo = 9;
             Form1.StrHost = Form1.StrUsrId = Form1.StrToAddr = Form1.StrMessage = "x";
             Form1.AttachedFile = AttachedType.Camera;
-            Form1.EncName = Encoding.GetEncoding(IniLiterals.o());
+            Form1.MailEncoding = Encoding.GetEncoding(IniLiterals.o());
             Form1.IsDayTime = true;
             MailIniSettings.LoadSettings(IniPath);
             Assert.Equal(25, Form1.NPort);
             Assert.Equal(0, Form1.CameraNo);
-            Assert.Same(Encoding.UTF8, Form1.EncName);
+            Assert.Same(Encoding.UTF8, Form1.MailEncoding);
             Assert.Equal(AttachedType.None, Form1.AttachedFile);
             Assert.Equal(IniLiterals.A(), Form1.StrHost);
             Assert.Equal(IniLiterals.A(), Form1.StrUsrId);

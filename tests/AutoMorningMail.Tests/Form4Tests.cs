@@ -20,7 +20,7 @@ namespace AutoMorningMail.Tests
             Form1.StrUsrPass = pass;
             Form1.StrUsrAddr = "taro@example.org";
             Form1.StrToAddr = "boss@example.org";
-            Form1.EncName = Encoding.GetEncoding(IniLiterals.O());
+            Form1.MailEncoding = Encoding.GetEncoding(IniLiterals.O());
             Mailbox.Take("SMTP");
             var form = new Form4();
             form.Show();
@@ -32,12 +32,12 @@ namespace AutoMorningMail.Tests
             return (T)typeof(Form4).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         }
 
-        // 送信ボタンと同じく SendMail(Form1.EncName, 件名の後ろ) を呼ぶ
+        // 送信ボタンと同じく SendMail(Form1.MailEncoding, 件名の後ろ) を呼ぶ
         private static void Send(Form4 form, string subjectSuffix)
         {
             SynchronizationContext.SetSynchronizationContext(null);
             var task = (Task)typeof(Form4).GetMethod("SendMail", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(form, new object[] { Form1.EncName, subjectSuffix });
+                .Invoke(form, new object[] { Form1.MailEncoding, subjectSuffix });
             task.GetAwaiter().GetResult();
         }
 
