@@ -20,7 +20,7 @@ namespace AutoMorningMail {
         /// 指定されたフォルダのファイルのうち1つをランダムで返す
         /// </summary>
         public static MemoryStream GetRandomImage(string path) {
-            var files = GetAllFilesAndDirectories(path);
+            var files = GetAllFiles(path);
             if (files.Count == 0) {
                 throw new ArgumentException("指定されたフォルダ内にファイルが見つかりませんでした。");
             }
@@ -67,7 +67,7 @@ namespace AutoMorningMail {
         /// <summary>
         /// フォルダからサブフォルダを含めて再帰的にファイルを取得し、リストで返す
         /// </summary>
-        public static List<string> GetAllFilesAndDirectories(string directoryPath) {
+        public static List<string> GetAllFiles(string directoryPath) {
             // A trailing backslash is appended when missing, e.g. "C:\pics" becomes "C:\pics\".
             if (!directoryPath.EndsWith("\\")) { directoryPath += @"\"; }
             // フルパスで格納されている
@@ -78,7 +78,7 @@ namespace AutoMorningMail {
             // 子フォルダ分繰り返す
             foreach (var directory in directories) {
                 // 再帰的に子フォルダを探索する
-                files.AddRange(GetAllFilesAndDirectories(directory));
+                files.AddRange(GetAllFiles(directory));
             }
             // Files from the top folder come first, then each subfolder depth-first; an empty tree
             // gives an empty list.

@@ -63,7 +63,7 @@ namespace AutoMorningMail.Tests
             Directory.CreateDirectory(Path.Combine(folder, "a"));
             File.WriteAllBytes(Path.Combine(folder, "a", "sub.jpg"), new byte[] { 1 });
             File.WriteAllBytes(Path.Combine(folder, "z.jpg"), new byte[] { 2 });
-            List<string> files = AttachedHelper.GetAllFilesAndDirectories(folder);
+            List<string> files = AttachedHelper.GetAllFiles(folder);
             Assert.Equal(2, files.Count);
             Assert.EndsWith("z.jpg", files[0]);
             Assert.EndsWith("sub.jpg", files[1]);
