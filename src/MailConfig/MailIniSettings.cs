@@ -404,19 +404,19 @@ namespace MailConfig
             // Each IniLiterals.bQ() in the body becomes IniLiterals.bp(), so the value fits one
             // INI line. LoadSettings applies the opposite replacement. Body text that already
             // contains IniLiterals.bp() will come back changed.
-            StringBuilder escaped 
-                = new StringBuilder(Form1.StrMessage.Replace(IniLiterals.bQ(), IniLiterals.bp()));
+            string escaped 
+                = Form1.StrMessage.Replace(IniLiterals.bQ(), IniLiterals.bp());
             WritePrivateProfileString(IniLiterals.bN(),              // 設定値保持(本文）
                              IniLiterals.bP(),
-                             escaped.ToString(),
+                             escaped,
                              iniPath);
 
             // The same escape is applied to the kept body.
             escaped 
-                = new StringBuilder(Form1.StrMessageKeep.Replace(IniLiterals.bQ(), IniLiterals.bp()));
+                = Form1.StrMessageKeep.Replace(IniLiterals.bQ(), IniLiterals.bp());
             WritePrivateProfileString(IniLiterals.bN(),              // 設定値保持(本文保持)
                              IniLiterals.bq(),
-                             escaped.ToString(),
+                             escaped,
                              iniPath);
 
             // IniLiterals.bU() is written for daytime. On load, any text other than the marker or
