@@ -18,6 +18,9 @@ for _ in $(seq 100); do
     sleep 0.2
 done
 
+# -noreset: System.DrawingはフォームがXに接続する前に一度接続して切るため、その間にXvfbがリセットすると
+# フォームが画面を開けない。-appdomains denied: 終了時のAppDomainアンロードがMonoのタイマースレッドを待って止まるのを避ける
 runner=${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe
 LD_PRELOAD=$PWD/stubs/kernel32/libkernel32.so MONO_IOMAP=all \
-    xvfb-run -a mono "$runner" tests/AutoMorningMail.Tests/bin/Release/net48/AutoMorningMail.Tests.dll -noshadow "$@"
+    xvfb-run -a -s -noreset mono "$runner" tests/AutoMorningMail.Tests/bin/Release/net48/AutoMorningMail.Tests.dll \
+    -noshadow -appdomains denied "$@"
